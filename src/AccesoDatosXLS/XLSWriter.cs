@@ -115,6 +115,76 @@ namespace Reports
         }
 
         /*
+        * @params cell   = Celda donde se escribe (A1, B2, etc)
+        *         text   = Texto de la celda
+        *         format = Formato de número de la celda (MM/DD/YYYY, etc), vacío para no cambiarlo
+        */
+
+        public void writeTextInCell(string cell, string text, string format)
+        {
+            Range range = worksheet.get_Range(cell);
+            range.Value2 = text;
+
+            if (!string.IsNullOrEmpty(format))
+            {
+                range.NumberFormat = format;
+            }
+        }
+
+        /*
+        * @params cell  = Celda de la columna que cambia de ancho
+        *         width = Ancho de la columna
+        */
+
+        public void changeWidthCell(string cell, float width)
+        {
+            worksheet.get_Range(cell).ColumnWidth = width;
+        }
+
+        /*
+        * @params from = Celda inicial del rango
+        *         to   = Celda final del rango
+        */
+
+        public void mergeCells(string from, string to)
+        {
+            worksheet.get_Range(from, to).Merge();
+        }
+
+        public void boldTextCell(string from, string to)
+        {
+            Font font = worksheet.get_Range(from, to).Font;
+            font.Bold = true;
+        }
+
+        public void centerHorizontalRange(string from, string to)
+        {
+            worksheet.get_Range(from, to).HorizontalAlignment = XlHAlign.xlHAlignCenter;
+        }
+
+        /*
+        * @params color  = Color de los cuatro bordes del rango
+        *         weight = Grosor de los bordes
+        */
+
+        public void colorBorder(string from, string to, Color color, XlBorderWeight weight)
+        {
+            Borders borders = worksheet.get_Range(from, to).Borders;
+
+            foreach (XlBordersIndex edge in new[] { XlBordersIndex.xlEdgeLeft, XlBordersIndex.xlEdgeTop, XlBordersIndex.xlEdgeRight, XlBordersIndex.xlEdgeBottom })
+            {
+                Border border = borders[edge];
+                border.Color = ColorTranslator.ToOle(color);
+                border.Weight = weight;
+            }
+        }
+
+        public void backgroundCell(string from, string to, Color color)
+        {
+            worksheet.get_Range(from, to).Interior.Color = ColorTranslator.ToOle(color);
+        }
+
+        /*
         * @return Error en el Objeto Global. Casi todos los objetos usan a excel o necesitan
         *         que tu versión de Office este correctamente instalada.
         */

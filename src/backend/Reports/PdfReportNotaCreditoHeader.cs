@@ -50,14 +50,14 @@ namespace Reports
 
             if (cedula.Length >= 4)
             {
-                cedula = $"{cedula.Substring(0, 1)}-{cedula.Substring(1, 3)}-{cedula.Substring(3)}";
+                cedula = $"{cedula.Substring(0, 1)}-{cedula.Substring(1, 3)}-{cedula.Substring(4)}";
             }
 
             table.SetWidths(new[] { 5f, 5f, });
 
             table.AddCell(getCellBoldSuperTitle(razonSocial, 2, 1));
             table.AddCell(getCellBoldTitle("Número de cédula juridica ", 1, 2, false));
-            table.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.Identificacion?.Numero ?? "", 1, 0, false));
+            table.AddCell(getCellBoldContent(cedula, 1, 0, false));
 
             return table;
         }

@@ -1,0 +1,7 @@
+namespace Model.Entities
+{
+    public class Identificacion
+    {
+        public string Numero { get; set; }
+    }
+}

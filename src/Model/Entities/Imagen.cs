@@ -1,0 +1,7 @@
+namespace Model.Entities
+{
+    public class Imagen
+    {
+        public byte[] Source { get; set; }
+    }
+}
