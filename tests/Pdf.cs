@@ -12,9 +12,9 @@ namespace Reports.Tests
         public static string NewFile() => Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
 
         // The PDF's text as mupdf-tools' mutool reads it (poppler's pdftotext leaves out the rotated watermark).
-        public static string Text(string fileName)
+        public static string Text(string fileName, string pages = "")
         {
-            var info = new ProcessStartInfo("mutool", "draw -F txt -o - \"" + fileName + "\"") { RedirectStandardOutput = true, UseShellExecute = false };
+            var info = new ProcessStartInfo("mutool", "draw -F txt -o - \"" + fileName + "\" " + pages) { RedirectStandardOutput = true, UseShellExecute = false };
             using (var process = Process.Start(info))
             {
                 string text = process.StandardOutput.ReadToEnd();

@@ -29,7 +29,7 @@ namespace Reports.Tests
         }
 
         [Fact]
-        public void DebitNoteWithoutOtrosPlazoDollarsOrConfiguracion()
+        public void DebitNoteWithoutLogoOtrosPlazoDollarsOrConfiguracion()
         {
             string file = Pdf.NewFile();
             var factura = Program.FacturaEjemplo();
@@ -38,10 +38,11 @@ namespace Reports.Tests
             factura.ResumenFactura.TipoCambio = 1;
             factura.ResumenFactura.TotalServGravados = 0;
 
-            Program.EscribirFactura(file, factura, null, Pdf.Logo.Source, true);
+            Program.EscribirFactura(file, factura, null, null, true);
 
             string text = Pdf.Text(file);
             Assert.Contains("NOTA DE DÉBITO ELECTRÓNICA NO.", text);
+            Assert.Contains("3-101-123456", text);
             Assert.DoesNotContain("FACTURA ELECTRÓNICA", text);
             Assert.DoesNotContain("O.C:", text);
             Assert.DoesNotContain("Plazo crédito", text);

@@ -1,4 +1,6 @@
+using System.Linq;
 using Example;
+using Model.Entities;
 using Xunit;
 
 namespace Reports.Tests
@@ -43,6 +45,24 @@ namespace Reports.Tests
             Assert.DoesNotContain("USD 904", text);
 
             Assert.False(new PdfReportNotaCredito(Pdf.NewFile()).create(Program.ConfiguracionEjemplo(), Pdf.Logo, Pdf.Logo));
+        }
+
+        [Fact]
+        public void RechazadoOnEveryPageWithoutLogoOrCedula()
+        {
+            string file = Pdf.NewFile();
+            var nota = Program.NotaCreditoEjemplo();
+            nota.Emisor.Identificacion = null;
+            nota.DetalleServicio = Enumerable.Repeat(nota.DetalleServicio[0], 60).ToArray();
+            var report = new PdfReportNotaCredito(file, false, true) { NotaCredito = nota };
+
+            Assert.True(report.create(Program.ConfiguracionEjemplo(), new Imagen(), Pdf.Logo));
+
+            string firstPage = Pdf.Text(file, "1");
+            Assert.Contains("Rechazado", firstPage);
+            Assert.Contains("Número de cédula juridica", firstPage);
+            Assert.Contains("Rechazado", Pdf.Text(file, "N"));
+            Assert.NotEqual(firstPage, Pdf.Text(file, "N"));
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 
@@ -9,18 +10,21 @@ namespace Reports
 		private PdfReportFooter footer;
 		private byte[] logoEmpresa;
 		private byte[] logoGalteto;
+		private Action waterMark;
 
-		public PdfEventReportNotaCredito (PdfReportNotaCreditoHeader header, PdfReportFooter footer, byte[] logoEmpresa, byte[] logoGalteto)
+		public PdfEventReportNotaCredito (PdfReportNotaCreditoHeader header, PdfReportFooter footer, byte[] logoEmpresa, byte[] logoGalteto, Action waterMark)
 		{
 			this.header = header;
 			this.footer = footer;
 			this.logoEmpresa = logoEmpresa;
 			this.logoGalteto = logoGalteto;
+			this.waterMark = waterMark;
 		}
 
-		//Encabezado y pie de página en cada página
+		//Encabezado, pie de página y marca de agua en cada página
 		public override void OnEndPage (PdfWriter writer, Document document)
 		{
+			waterMark ();
 			header.createHeader (logoEmpresa, writer, document);
 			footer.createFooter (logoGalteto, writer, document);
 		}

@@ -170,18 +170,17 @@ namespace Reports
 				Image image = Image.GetInstance (bytes);
 				image.ScaleAbsolute(80, 100);
 				cell = new PdfPCell(new PdfPCell(image, true));
-				cell.HorizontalAlignment = 1;
-				cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
-				cell.Colspan = colspan;
-				cell.Border = PdfPCell.TOP_BORDER | PdfPCell.BOTTOM_BORDER;
-				cell.BorderColorTop = includeBorderTop ? BaseColor.BLACK : BaseColor.WHITE;
-				cell.BorderColorBottom = includeBorderBottom ? BaseColor.BLACK : BaseColor.WHITE;
-				cell.PaddingBottom = 7;
-				cell.PaddingTop = 7;
-
 			} catch (Exception ex) {
 				Console.WriteLine ("ex: " + ex.ToString ());
 			}
+			cell.HorizontalAlignment = 1;
+			cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
+			cell.Colspan = colspan;
+			cell.Border = PdfPCell.TOP_BORDER | PdfPCell.BOTTOM_BORDER;
+			cell.BorderColorTop = includeBorderTop ? BaseColor.BLACK : BaseColor.WHITE;
+			cell.BorderColorBottom = includeBorderBottom ? BaseColor.BLACK : BaseColor.WHITE;
+			cell.PaddingBottom = 7;
+			cell.PaddingTop = 7;
 
 			return cell;
 

@@ -46,7 +46,17 @@ namespace Reports
 				PdfReportNotaCreditoElements pdfElements = new PdfReportNotaCreditoElements (standarFont, standarBoldFont, standarWhiteBoldFont);
 				pdfElements.NotaCredito = NotaCredito;
 
-				writer.PageEvent = new PdfEventReportNotaCredito (headerNotaCredito, footerPdf, logoEmpresa.Source, logoGalteto.Source);
+				writer.PageEvent = new PdfEventReportNotaCredito (headerNotaCredito, footerPdf, logoEmpresa.Source, logoGalteto.Source, () => {
+					if (isPreview)
+					{
+						setWaterMark(waterMarkText);
+					}
+
+					if (isRechazado)
+					{
+						setWaterMark("Rechazado");
+					}
+				});
 
 				doc.Open ();
 
@@ -56,16 +66,6 @@ namespace Reports
 				List<PdfPTable> tableElements = pdfElements.createElements(configuracion);
 				foreach (var element in tableElements) {
 					doc.Add(element);
-				}
-
-				if (isPreview)
-				{
-					setWaterMark(waterMarkText);
-				}
-
-				if (isRechazado)
-				{
-					setWaterMark("Rechazado");
 				}
 
 				doc.Close();

@@ -48,7 +48,7 @@ namespace Reports
             var razonSocial = NotaCreditoElectronica?.Emisor?.Nombre ?? "EMPRESA EJEMPLO";
             var cedula = NotaCreditoElectronica?.Emisor?.Identificacion?.Numero;
 
-            if (cedula.Length >= 4)
+            if (cedula != null && cedula.Length >= 4)
             {
                 cedula = $"{cedula.Substring(0, 1)}-{cedula.Substring(1, 3)}-{cedula.Substring(4)}";
             }
@@ -174,22 +174,22 @@ namespace Reports
                 Image image = Image.GetInstance(bytes);
                 image.ScaleAbsolute(80, 100); // Tamaño de la imagen (ancho, alto en puntos)
 
-                // Crear la celda y establecer su alineación y tamaño
+                // Crear la celda; su alineación y tamaño se establecen abajo, también sin imagen
                 cellimage = new PdfPCell(new PdfPCell(image, fit: true)); // Ajustar la imagen dentro de la celda
-                cellimage.HorizontalAlignment = PdfPCell.ALIGN_CENTER; // Centrar horizontalmente
-                cellimage.VerticalAlignment = PdfPCell.ALIGN_TOP;      // Alinear arriba
-                cellimage.Colspan = colspan;
-                cellimage.Border = PdfPCell.TOP_BORDER + PdfPCell.BOTTOM_BORDER; // Añadir borde para referencia
-                cellimage.BorderColorTop = includeBorderTop ? iTextSharp.text.BaseColor.BLACK : iTextSharp.text.BaseColor.WHITE;
-                cellimage.BorderColorBottom = includeBorderBottom ? iTextSharp.text.BaseColor.BLACK : iTextSharp.text.BaseColor.WHITE;
-                cellimage.PaddingBottom = 7.0f;
-                cellimage.PaddingTop = 7.0f;
-
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ex: " + ex.ToString());
             }
+
+            cellimage.HorizontalAlignment = PdfPCell.ALIGN_CENTER; // Centrar horizontalmente
+            cellimage.VerticalAlignment = PdfPCell.ALIGN_TOP;      // Alinear arriba
+            cellimage.Colspan = colspan;
+            cellimage.Border = PdfPCell.TOP_BORDER + PdfPCell.BOTTOM_BORDER; // Añadir borde para referencia
+            cellimage.BorderColorTop = includeBorderTop ? iTextSharp.text.BaseColor.BLACK : iTextSharp.text.BaseColor.WHITE;
+            cellimage.BorderColorBottom = includeBorderBottom ? iTextSharp.text.BaseColor.BLACK : iTextSharp.text.BaseColor.WHITE;
+            cellimage.PaddingBottom = 7.0f;
+            cellimage.PaddingTop = 7.0f;
 
             // Retornar la celda
             return cellimage;
