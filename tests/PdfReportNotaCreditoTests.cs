@@ -59,10 +59,11 @@ namespace Reports.Tests
             Assert.True(report.create(Program.ConfiguracionEjemplo(), new Imagen(), Pdf.Logo));
 
             string firstPage = Pdf.Text(file, "1");
+            string lastPage = Pdf.Text(file, "N");
             Assert.Contains("Rechazado", firstPage);
             Assert.Contains("Número de cédula juridica", firstPage);
-            Assert.Contains("Rechazado", Pdf.Text(file, "N"));
-            Assert.NotEqual(firstPage, Pdf.Text(file, "N"));
+            Assert.Contains("Rechazado", lastPage);
+            Assert.NotEqual(firstPage, lastPage);
         }
     }
 }
