@@ -30,7 +30,7 @@ namespace Reports
             cTOtros.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             cTOtros.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cTOtros.Colspan = 2;
-            cTOtros.Border = 15;
+            cTOtros.Border = Rectangle.BOX;
             cTOtros.PaddingBottom = 3;
             cTOtros.BackgroundColor = new BaseColor(0, 0, 128);
             string OtrosStr = "O.C: {0}\nFecha O.C.: {1}\nNúmero recepción: {2}\nCódigo GLN: {3}";
@@ -50,7 +50,7 @@ namespace Reports
             cTReceptor.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             cTReceptor.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cTReceptor.Colspan = 2;
-            cTReceptor.Border = 15;
+            cTReceptor.Border = Rectangle.BOX;
             cTReceptor.PaddingBottom = 3;
             cTReceptor.BackgroundColor = new BaseColor(0, 0, 128);
             var PlazoCreditoStr = this.Factura?.PlazoCredito?.StartsWith("0 d") == true ? "" : string.Format("Plazo crédito: {0}\n", this.Factura?.PlazoCredito);
@@ -128,13 +128,13 @@ namespace Reports
             cLeftTotales.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             cLeftTotales.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cLeftTotales.Colspan = 1;
-            cLeftTotales.Border = 15;
+            cLeftTotales.Border = Rectangle.BOX;
             cLeftTotales.PaddingBottom = 3;
             PdfPCell cRightTotales = new PdfPCell(new Phrase(rightResume, standarFont));
             cRightTotales.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             cRightTotales.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cRightTotales.Colspan = 1;
-            cRightTotales.Border = 15;
+            cRightTotales.Border = Rectangle.BOX;
             cRightTotales.PaddingBottom = 3;
             tTotales.AddCell(cLeftTotales);
             tTotales.AddCell(cRightTotales);
@@ -170,7 +170,7 @@ namespace Reports
             cTTotalNombre1.VerticalAlignment = PdfPCell.ALIGN_CENTER;
             cTTotalNombre1.Colspan = 6;
             cTTotalNombre1.PaddingBottom = 3;
-            cTTotalNombre1.Border = 15;
+            cTTotalNombre1.Border = Rectangle.BOX;
 
             string memo = string.IsNullOrEmpty(this.Factura?.Memo) ? " " : this.Factura?.Memo;
             PdfPCell cTTotalMonto1 = new PdfPCell(new Phrase(memo, fontoBlackMemo));
@@ -178,7 +178,7 @@ namespace Reports
             cTTotalMonto1.VerticalAlignment = PdfPCell.ALIGN_CENTER;
             cTTotalMonto1.Colspan = 6;
             cTTotalMonto1.PaddingBottom = 3;
-            cTTotalMonto1.Border = 15;
+            cTTotalMonto1.Border = Rectangle.BOX;
 
             //***** Resolucion ************
             PdfPCell cResolNombre1 = new PdfPCell(new Phrase("Resolución", standarWhiteBoldFont));
@@ -187,7 +187,7 @@ namespace Reports
             cResolNombre1.VerticalAlignment = PdfPCell.ALIGN_CENTER;
             cResolNombre1.Colspan = 6;
             cResolNombre1.PaddingBottom = 3;
-            cResolNombre1.Border = 15;
+            cResolNombre1.Border = Rectangle.BOX;
 
             string resolucion = string.Format("AUTORIZADA MEDIANTE RESOLUCIÓN {0} DE FECHA {1} DE LA DIRECCION GENERAL DE TRIBUTACION.\n",
                 this.Factura?.Normativa?.NumeroResolucion, this.Factura?.Normativa?.FechaResolucion);
@@ -196,7 +196,7 @@ namespace Reports
             cResolNombre2.VerticalAlignment = PdfPCell.ALIGN_CENTER;
             cResolNombre2.Colspan = 6;
             cResolNombre2.PaddingBottom = 3;
-            cResolNombre2.Border = 15;
+            cResolNombre2.Border = Rectangle.BOX;
 
             //********** Bancos ***************
             PdfPCell cTTotalNombre2 = new PdfPCell(new Phrase("Información Bancaria", standarWhiteBoldFont));
@@ -205,7 +205,7 @@ namespace Reports
             cTTotalNombre2.VerticalAlignment = PdfPCell.ALIGN_CENTER;
             cTTotalNombre2.Colspan = 6;
             cTTotalNombre2.PaddingBottom = 3;
-            cTTotalNombre2.Border = 15;
+            cTTotalNombre2.Border = Rectangle.BOX;
 
 
             string leftResume = configuracion?.InfoColones ?? "Error campo Colones";
@@ -215,13 +215,13 @@ namespace Reports
             cTTotalMonto2.VerticalAlignment = PdfPCell.ALIGN_CENTER;
             cTTotalMonto2.Colspan = 3;
             cTTotalMonto2.PaddingBottom = 3;
-            cTTotalMonto2.Border = 15;
+            cTTotalMonto2.Border = Rectangle.BOX;
             PdfPCell cTTotalMonto3 = new PdfPCell(new Phrase(rightResume, fontoBlackMemo));
             cTTotalMonto3.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             cTTotalMonto3.VerticalAlignment = PdfPCell.ALIGN_CENTER;
             cTTotalMonto3.Colspan = 3;
             cTTotalMonto3.PaddingBottom = 3;
-            cTTotalMonto3.Border = 15;
+            cTTotalMonto3.Border = Rectangle.BOX;
 
             tTotales.AddCell(cTTotalNombre1);
             tTotales.AddCell(cTTotalMonto1);

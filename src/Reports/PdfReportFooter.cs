@@ -34,7 +34,7 @@ namespace Reports
             cFooterProcessWith.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
             cFooterProcessWith.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cFooterProcessWith.Colspan = 5;
-            cFooterProcessWith.Border = 0;
+            cFooterProcessWith.Border = PdfPCell.NO_BORDER;
             cFooterProcessWith.PaddingBottom = 3;
 
             string separador = "";
@@ -43,7 +43,7 @@ namespace Reports
             cFooterSeparator.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
             cFooterSeparator.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cFooterSeparator.Colspan = 5;
-            cFooterSeparator.Border = 0;
+            cFooterSeparator.Border = PdfPCell.NO_BORDER;
             cFooterSeparator.PaddingBottom = 3;
 
             PdfPCell cFooterImage = new PdfPCell(new Phrase(""));
@@ -54,7 +54,7 @@ namespace Reports
             cFooterImage.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             cFooterImage.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cFooterImage.Colspan = 1;
-            cFooterImage.Border = 0;
+            cFooterImage.Border = PdfPCell.NO_BORDER;
             cFooterImage.PaddingTop = 3;
             cFooterImage.PaddingBottom = 3;
 
@@ -62,28 +62,28 @@ namespace Reports
             cFooterSpace.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             cFooterSpace.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cFooterSpace.Colspan = 1;
-            cFooterSpace.Border = 0;
+            cFooterSpace.Border = PdfPCell.NO_BORDER;
             cFooterSpace.PaddingBottom = 3;
 
             PdfPCell cFooterP1 = new PdfPCell(new Phrase("Factura emitida por www.emisor.example", standarFont));
             cFooterP1.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
             cFooterP1.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cFooterP1.Colspan = 1;
-            cFooterP1.Border = 0;
+            cFooterP1.Border = PdfPCell.NO_BORDER;
             cFooterP1.PaddingBottom = 3;
 
             PdfPCell cFooterF2 = new PdfPCell(new Phrase("", standarGrayFont));
             cFooterF2.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             cFooterF2.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cFooterF2.Colspan = 1;
-            cFooterF2.Border = 0;
+            cFooterF2.Border = PdfPCell.NO_BORDER;
             cFooterF2.PaddingBottom = 3;
 
             PdfPCell cFooterP2 = new PdfPCell(new Phrase("", standarFont));
             cFooterP2.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
             cFooterP2.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cFooterP2.Colspan = 1;
-            cFooterP2.Border = 0;
+            cFooterP2.Border = PdfPCell.NO_BORDER;
             cFooterP2.PaddingBottom = 3;
 
 

@@ -152,7 +152,7 @@ namespace Reports
 		private PdfPCell getCellWrapper(PdfPTable table, int colspan = 1, bool includeBorderTop = false, bool includeBorderBottom = false)
 		{
 			PdfPCell cell = new PdfPCell (table);
-			cell.HorizontalAlignment = 0;
+			cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
 			cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
 			cell.Border = PdfPCell.TOP_BORDER | PdfPCell.BOTTOM_BORDER;
 			cell.BorderColorTop = includeBorderTop ? BaseColor.BLACK : BaseColor.WHITE;
@@ -173,7 +173,7 @@ namespace Reports
 			} catch (Exception ex) {
 				Console.WriteLine ("ex: " + ex.ToString ());
 			}
-			cell.HorizontalAlignment = 1;
+			cell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
 			cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
 			cell.Colspan = colspan;
 			cell.Border = PdfPCell.TOP_BORDER | PdfPCell.BOTTOM_BORDER;

@@ -97,7 +97,7 @@ namespace Reports
 				waterMark.BeginText();
 				waterMark.SetColorFill(BaseColor.LIGHT_GRAY);
 				waterMark.SetFontAndSize(baseFont, waterMarkFontsSize);
-				waterMark.ShowTextAligned(1, waterMarkText, waterMarkXPosition, waterMarkYPosition, waterMarkAngel);
+				waterMark.ShowTextAligned(Element.ALIGN_CENTER, waterMarkText, waterMarkXPosition, waterMarkYPosition, waterMarkAngel);
 				waterMark.EndText();
 			}
 			catch(Exception ex)

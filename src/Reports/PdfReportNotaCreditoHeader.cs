@@ -118,7 +118,7 @@ namespace Reports
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
             cell.HorizontalAlignment = horizontalAignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
-            cell.Border = includeBorder ? 1 : 0;
+            cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
             cell.PaddingBottom = 3.0f;
             cell.Colspan = colspan;
             return cell;
@@ -131,7 +131,7 @@ namespace Reports
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
             cell.HorizontalAlignment = horizontalAignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
-            cell.Border = includeBorder ? 1 : 0;
+            cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
             cell.PaddingBottom = 3.0f;
             cell.Colspan = colspan;
             return cell;
@@ -143,7 +143,7 @@ namespace Reports
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
             cell.HorizontalAlignment = horizontalAignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
-            cell.Border = includeBorder ? 1 : 0;
+            cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
             cell.PaddingBottom = 3.0f;
             cell.Colspan = colspan;
             return cell;
