@@ -49,7 +49,7 @@ namespace Reports
             PdfPCell cFooterImage = new PdfPCell(new Phrase(""));
             if (logo != null)
             {
-                cFooterImage = new PdfPCell(new PdfPCell(logo));
+                cFooterImage = new PdfPCell(logo);
             }
             cFooterImage.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             cFooterImage.VerticalAlignment = PdfPCell.ALIGN_TOP;

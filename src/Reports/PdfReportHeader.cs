@@ -169,7 +169,7 @@ namespace Reports
 			try {
 				Image image = Image.GetInstance (bytes);
 				image.ScaleAbsolute(80, 100);
-				cell = new PdfPCell(new PdfPCell(image, true));
+				cell = new PdfPCell(image, true);
 			} catch (Exception ex) {
 				Console.WriteLine ("ex: " + ex.ToString ());
 			}

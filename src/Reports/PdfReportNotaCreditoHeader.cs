@@ -175,7 +175,7 @@ namespace Reports
                 image.ScaleAbsolute(80, 100); // Tamaño de la imagen (ancho, alto en puntos)
 
                 // Crear la celda; su alineación y tamaño se establecen abajo, también sin imagen
-                cellimage = new PdfPCell(new PdfPCell(image, fit: true)); // Ajustar la imagen dentro de la celda
+                cellimage = new PdfPCell(image, fit: true); // Ajustar la imagen dentro de la celda
             }
             catch (Exception ex)
             {

@@ -132,7 +132,6 @@ namespace iTextSharp.text.pdf
         public PdfPCell(Image image) : base(image.Port) { }
         public PdfPCell(Image image, bool fit) : base(image.Port, fit) { }
         public PdfPCell(PdfPTable table) : base(table) { }
-        public PdfPCell(PdfPCell cell) : base(cell) { }
     }
 
     public class PdfPTable : PP.PdfPTable
