@@ -152,85 +152,83 @@ namespace Reports
         }
         private PdfPTable CrearTablaSellos(Model.Entities.Configuracion configuracion)
         {
-            Font fontoWhiteEncabezado1 = new Font(Font.FontFamily.HELVETICA, 8, Font.BOLD, BaseColor.WHITE);
             Font fontoBlackMemo = new Font(Font.FontFamily.HELVETICA, 8, Font.NORMAL, BaseColor.BLACK);
-            Font fntFooterP1 = new Font(Font.FontFamily.HELVETICA, 1, Font.NORMAL, BaseColor.BLACK);
 
-            PdfPTable tTotales;
-            tTotales = new PdfPTable(6);
+            PdfPTable tSellos;
+            tSellos = new PdfPTable(6);
             float[] anchoColumnasDetalle = new float[] { 2, 2, 3, 6, 3, 3 };
-            tTotales.SetWidths(anchoColumnasDetalle);
-            tTotales.WidthPercentage = 100;
-            tTotales.SpacingAfter = 5f;
+            tSellos.SetWidths(anchoColumnasDetalle);
+            tSellos.WidthPercentage = 100;
+            tSellos.SpacingAfter = 5f;
 
             //******** Observaciones ***********
-            PdfPCell cTTotalNombre1 = new PdfPCell(new Phrase("Observaciones", standarWhiteBoldFont));
-            cTTotalNombre1.BackgroundColor = new BaseColor(0, 0, 128);
-            cTTotalNombre1.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
-            cTTotalNombre1.VerticalAlignment = PdfPCell.ALIGN_CENTER;
-            cTTotalNombre1.Colspan = 6;
-            cTTotalNombre1.PaddingBottom = 3;
-            cTTotalNombre1.Border = Rectangle.BOX;
+            PdfPCell cTObservaciones = new PdfPCell(new Phrase("Observaciones", standarWhiteBoldFont));
+            cTObservaciones.BackgroundColor = new BaseColor(0, 0, 128);
+            cTObservaciones.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
+            cTObservaciones.VerticalAlignment = PdfPCell.ALIGN_CENTER;
+            cTObservaciones.Colspan = 6;
+            cTObservaciones.PaddingBottom = 3;
+            cTObservaciones.Border = Rectangle.BOX;
 
             string memo = string.IsNullOrEmpty(this.Factura?.Memo) ? " " : this.Factura?.Memo;
-            PdfPCell cTTotalMonto1 = new PdfPCell(new Phrase(memo, fontoBlackMemo));
-            cTTotalMonto1.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
-            cTTotalMonto1.VerticalAlignment = PdfPCell.ALIGN_CENTER;
-            cTTotalMonto1.Colspan = 6;
-            cTTotalMonto1.PaddingBottom = 3;
-            cTTotalMonto1.Border = Rectangle.BOX;
+            PdfPCell cObservaciones = new PdfPCell(new Phrase(memo, fontoBlackMemo));
+            cObservaciones.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
+            cObservaciones.VerticalAlignment = PdfPCell.ALIGN_CENTER;
+            cObservaciones.Colspan = 6;
+            cObservaciones.PaddingBottom = 3;
+            cObservaciones.Border = Rectangle.BOX;
 
             //***** Resolucion ************
-            PdfPCell cResolNombre1 = new PdfPCell(new Phrase("Resolución", standarWhiteBoldFont));
-            cResolNombre1.BackgroundColor = new BaseColor(0, 0, 128);
-            cResolNombre1.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
-            cResolNombre1.VerticalAlignment = PdfPCell.ALIGN_CENTER;
-            cResolNombre1.Colspan = 6;
-            cResolNombre1.PaddingBottom = 3;
-            cResolNombre1.Border = Rectangle.BOX;
+            PdfPCell cTResolucion = new PdfPCell(new Phrase("Resolución", standarWhiteBoldFont));
+            cTResolucion.BackgroundColor = new BaseColor(0, 0, 128);
+            cTResolucion.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
+            cTResolucion.VerticalAlignment = PdfPCell.ALIGN_CENTER;
+            cTResolucion.Colspan = 6;
+            cTResolucion.PaddingBottom = 3;
+            cTResolucion.Border = Rectangle.BOX;
 
             string resolucion = string.Format("AUTORIZADA MEDIANTE RESOLUCIÓN {0} DE FECHA {1} DE LA DIRECCION GENERAL DE TRIBUTACION.\n",
                 this.Factura?.Normativa?.NumeroResolucion, this.Factura?.Normativa?.FechaResolucion);
-            PdfPCell cResolNombre2 = new PdfPCell(new Phrase(resolucion, fontoBlackMemo));
-            cResolNombre2.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
-            cResolNombre2.VerticalAlignment = PdfPCell.ALIGN_CENTER;
-            cResolNombre2.Colspan = 6;
-            cResolNombre2.PaddingBottom = 3;
-            cResolNombre2.Border = Rectangle.BOX;
+            PdfPCell cResolucion = new PdfPCell(new Phrase(resolucion, fontoBlackMemo));
+            cResolucion.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
+            cResolucion.VerticalAlignment = PdfPCell.ALIGN_CENTER;
+            cResolucion.Colspan = 6;
+            cResolucion.PaddingBottom = 3;
+            cResolucion.Border = Rectangle.BOX;
 
             //********** Bancos ***************
-            PdfPCell cTTotalNombre2 = new PdfPCell(new Phrase("Información Bancaria", standarWhiteBoldFont));
-            cTTotalNombre2.BackgroundColor = new BaseColor(0, 0, 128);
-            cTTotalNombre2.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
-            cTTotalNombre2.VerticalAlignment = PdfPCell.ALIGN_CENTER;
-            cTTotalNombre2.Colspan = 6;
-            cTTotalNombre2.PaddingBottom = 3;
-            cTTotalNombre2.Border = Rectangle.BOX;
+            PdfPCell cTBancos = new PdfPCell(new Phrase("Información Bancaria", standarWhiteBoldFont));
+            cTBancos.BackgroundColor = new BaseColor(0, 0, 128);
+            cTBancos.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
+            cTBancos.VerticalAlignment = PdfPCell.ALIGN_CENTER;
+            cTBancos.Colspan = 6;
+            cTBancos.PaddingBottom = 3;
+            cTBancos.Border = Rectangle.BOX;
 
 
-            string leftResume = configuracion?.InfoColones ?? "Error campo Colones";
-            string rightResume = configuracion?.InfoDolares ?? "Error campo Dolares";
-            PdfPCell cTTotalMonto2 = new PdfPCell(new Phrase(leftResume, fontoBlackMemo));
-            cTTotalMonto2.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
-            cTTotalMonto2.VerticalAlignment = PdfPCell.ALIGN_CENTER;
-            cTTotalMonto2.Colspan = 3;
-            cTTotalMonto2.PaddingBottom = 3;
-            cTTotalMonto2.Border = Rectangle.BOX;
-            PdfPCell cTTotalMonto3 = new PdfPCell(new Phrase(rightResume, fontoBlackMemo));
-            cTTotalMonto3.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
-            cTTotalMonto3.VerticalAlignment = PdfPCell.ALIGN_CENTER;
-            cTTotalMonto3.Colspan = 3;
-            cTTotalMonto3.PaddingBottom = 3;
-            cTTotalMonto3.Border = Rectangle.BOX;
+            string infoColones = configuracion?.InfoColones ?? "Error campo Colones";
+            string infoDolares = configuracion?.InfoDolares ?? "Error campo Dolares";
+            PdfPCell cBancosColones = new PdfPCell(new Phrase(infoColones, fontoBlackMemo));
+            cBancosColones.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
+            cBancosColones.VerticalAlignment = PdfPCell.ALIGN_CENTER;
+            cBancosColones.Colspan = 3;
+            cBancosColones.PaddingBottom = 3;
+            cBancosColones.Border = Rectangle.BOX;
+            PdfPCell cBancosDolares = new PdfPCell(new Phrase(infoDolares, fontoBlackMemo));
+            cBancosDolares.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
+            cBancosDolares.VerticalAlignment = PdfPCell.ALIGN_CENTER;
+            cBancosDolares.Colspan = 3;
+            cBancosDolares.PaddingBottom = 3;
+            cBancosDolares.Border = Rectangle.BOX;
 
-            tTotales.AddCell(cTTotalNombre1);
-            tTotales.AddCell(cTTotalMonto1);
-            tTotales.AddCell(cResolNombre1);
-            tTotales.AddCell(cResolNombre2);
-            tTotales.AddCell(cTTotalNombre2);
-            tTotales.AddCell(cTTotalMonto2);
-            tTotales.AddCell(cTTotalMonto3);
-            return tTotales;
+            tSellos.AddCell(cTObservaciones);
+            tSellos.AddCell(cObservaciones);
+            tSellos.AddCell(cTResolucion);
+            tSellos.AddCell(cResolucion);
+            tSellos.AddCell(cTBancos);
+            tSellos.AddCell(cBancosColones);
+            tSellos.AddCell(cBancosDolares);
+            return tSellos;
 
         }
     }
