@@ -31,7 +31,7 @@ namespace Reports
         {
             List<PdfPTable> items = new List<PdfPTable>();
 
-            // tabla 1
+            // Otros
             PdfPTable tableOtros = new PdfPTable(2);
             tableOtros.WidthPercentage = 100;
             tableOtros.SpacingAfter = 10f;
@@ -44,7 +44,7 @@ namespace Reports
             otrosTitleCell.PaddingBottom = 3.0f;
             otrosTitleCell.BackgroundColor = new BaseColor(0, 0, 128); // Color azul
 
-            string sOtrosContent = $"";
+            string sOtrosContent = "";
 
             PdfPCell otrosContentCell = new PdfPCell(new Phrase(sOtrosContent, standarFont));
             otrosContentCell.HorizontalAlignment = Element.ALIGN_LEFT;
@@ -55,7 +55,7 @@ namespace Reports
             tableOtros.AddCell(otrosTitleCell);
             tableOtros.AddCell(otrosContentCell);
 
-            //tabla 2
+            // Receptor
             PdfPTable tableDatosReceptor = new PdfPTable(2);
             tableDatosReceptor.WidthPercentage = 100;
             tableDatosReceptor.SpacingAfter = 10f;
@@ -86,7 +86,7 @@ namespace Reports
             tableDatosReceptor.AddCell(datosReceptorTitleCell);
             tableDatosReceptor.AddCell(datosReceptorContentCell);
 
-            //num 3
+            // Líneas
             PdfPTable tableLinea = new PdfPTable(6);
             tableLinea.WidthPercentage = 100;
             tableLinea.HorizontalAlignment = Element.ALIGN_CENTER;
@@ -159,7 +159,7 @@ namespace Reports
 
 
 
-            //num 4
+            // Totales
             PdfPTable tableDatosBasicos = new PdfPTable(2);
             tableDatosBasicos.SetWidths(new[] { 1f, 1f });
             tableDatosBasicos.WidthPercentage = 100;
@@ -225,9 +225,7 @@ namespace Reports
         //************************************/
         private PdfPTable CrearTablaSellos(Configuracion configuracion)
         {
-            Font whiteBoldFont = new Font(Font.FontFamily.HELVETICA, 8, Font.BOLD, BaseColor.WHITE);
             Font standarFont = new Font(Font.FontFamily.HELVETICA, 8, Font.NORMAL, BaseColor.BLACK);
-            Font yellowFont = new Font(Font.FontFamily.HELVETICA, 1, Font.NORMAL, BaseColor.BLACK);
 
             PdfPTable table = new PdfPTable(6);
             float[] widths = new float[] { 2, 2, 3, 6, 3, 3 };
@@ -236,7 +234,7 @@ namespace Reports
             table.WidthPercentage = 100;
             table.SpacingAfter = 5;
 
-            // Sección 1: obrservaciones
+            // Observaciones
             PdfPCell cellObservaciones = new PdfPCell(new Phrase("Observaciones", this.standarWhiteBoldFont))
             {
                 BackgroundColor = new BaseColor(0, 0, 128),
@@ -247,8 +245,8 @@ namespace Reports
                 Border = iTextSharp.text.Rectangle.BOX
             };
             
-            var observAcion = string.IsNullOrEmpty(NotaCredito.Memo) ? " " : NotaCredito.Memo;
-            PdfPCell cellObservacionesContent = new PdfPCell(new Phrase(observAcion, standarFont))
+            var observacion = string.IsNullOrEmpty(NotaCredito.Memo) ? " " : NotaCredito.Memo;
+            PdfPCell cellObservacionesContent = new PdfPCell(new Phrase(observacion, standarFont))
             {
                 HorizontalAlignment = Element.ALIGN_LEFT,
                 VerticalAlignment = Element.ALIGN_CENTER,
@@ -257,8 +255,8 @@ namespace Reports
                 Border = iTextSharp.text.Rectangle.BOX
             };
 
-            // Sección 1: Resoluccion
-            PdfPCell cellReference = new PdfPCell(new Phrase("Resolución", this.standarWhiteBoldFont))
+            // Resolución
+            PdfPCell cellResolucion = new PdfPCell(new Phrase("Resolución", this.standarWhiteBoldFont))
             {
                 BackgroundColor = new BaseColor(0, 0, 128),
                 HorizontalAlignment = Element.ALIGN_LEFT,
@@ -268,7 +266,7 @@ namespace Reports
                 Border = iTextSharp.text.Rectangle.BOX
             };
             var resolution = string.Format("AUTORIZADA MEDIANTE RESOLUCIÓN {0} DE FECHA {1} DE LA DIRECCION GENERAL DE TRIBUTACION.\n", NotaCredito?.Normativa?.NumeroResolucion, NotaCredito?.Normativa?.FechaResolucion);
-            PdfPCell cellRefenceContent = new PdfPCell(new Phrase(resolution, standarFont))
+            PdfPCell cellResolucionContent = new PdfPCell(new Phrase(resolution, standarFont))
             {
                 HorizontalAlignment = Element.ALIGN_LEFT,
                 VerticalAlignment = Element.ALIGN_CENTER,
@@ -277,7 +275,7 @@ namespace Reports
                 Border = iTextSharp.text.Rectangle.BOX
             };
 
-            // Sección 1: Informacion bancaria
+            // Información bancaria
             PdfPCell cellBank = new PdfPCell(new Phrase("Información Bancaria", this.standarWhiteBoldFont))
             {
                 BackgroundColor = new BaseColor(0, 0, 128),
@@ -310,8 +308,8 @@ namespace Reports
 
             table.AddCell(cellObservaciones);
             table.AddCell(cellObservacionesContent);
-            table.AddCell(cellReference);
-            table.AddCell(cellRefenceContent);
+            table.AddCell(cellResolucion);
+            table.AddCell(cellResolucionContent);
             table.AddCell(cellBank);
             table.AddCell(cellBankIbanCRC);
             table.AddCell(cellBankIbanUSD);
