@@ -107,12 +107,12 @@ namespace Reports
 			return table;
 		}
 
-		private PdfPCell getCellBoldSuperTitle(String textCell, int colspan = 1, int horizontalAignment = 0, bool includeBorder = false)
+		private PdfPCell getCellBoldSuperTitle(String textCell, int colspan = 1, int horizontalAlignment = 0, bool includeBorder = false)
 		{
 			standarBoldFont = new Font (Font.FontFamily.HELVETICA, 15, Font.BOLD, BaseColor.BLACK);
 
 			PdfPCell cell = new PdfPCell (new Phrase (textCell, standarBoldFont));
-			cell.HorizontalAlignment = horizontalAignment;
+			cell.HorizontalAlignment = horizontalAlignment;
 			cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
 			cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
 			cell.PaddingBottom = 3;
@@ -121,12 +121,12 @@ namespace Reports
 			return cell;
 		}
 
-		private PdfPCell getCellBoldTitle(String textCell, int colspan = 1, int horizontalAignment = 0, bool includeBorder = true)
+		private PdfPCell getCellBoldTitle(String textCell, int colspan = 1, int horizontalAlignment = 0, bool includeBorder = true)
 		{
 			standarBoldFont = new Font (Font.FontFamily.HELVETICA, 7, Font.BOLD, BaseColor.BLACK);
 
 			PdfPCell cell = new PdfPCell (new Phrase (textCell, standarBoldFont));
-			cell.HorizontalAlignment = horizontalAignment;
+			cell.HorizontalAlignment = horizontalAlignment;
 			cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
 			cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
 			cell.PaddingBottom = 3;
@@ -135,12 +135,12 @@ namespace Reports
 			return cell;
 		}
 
-		private PdfPCell getCellBoldContent(String textCell, int colspan = 1, int horizontalAignment = 0, bool includeBorder = true)
+		private PdfPCell getCellBoldContent(String textCell, int colspan = 1, int horizontalAlignment = 0, bool includeBorder = true)
 		{
 			standarBoldFont = new Font (Font.FontFamily.HELVETICA, 7, Font.NORMAL, BaseColor.BLACK);
 
 			PdfPCell cell = new PdfPCell (new Phrase (textCell, standarBoldFont));
-			cell.HorizontalAlignment = horizontalAignment;
+			cell.HorizontalAlignment = horizontalAlignment;
 			cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
 			cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
 			cell.PaddingBottom = 3;

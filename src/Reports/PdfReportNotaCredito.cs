@@ -25,9 +25,9 @@ namespace Reports
 		{
 			this.isPreview = isPreview;
 			this.isRechazado = isRechazado;
-			FileStream file1 = new FileStream (fileName, FileMode.Create, FileAccess.Write, FileShare.None);
+			FileStream file = new FileStream (fileName, FileMode.Create, FileAccess.Write, FileShare.None);
 			doc = new Document();
-			writer = PdfWriter.GetInstance(doc, file1);
+			writer = PdfWriter.GetInstance(doc, file);
 		}
 
 		public bool create(Configuracion configuracion, Imagen logoEmpresa, Imagen logoGalteto, string waterMarkText = "")
@@ -83,10 +83,10 @@ namespace Reports
 		private void setWaterMark(String waterMarkText)
 		{
 			//Color and font to watermark
-			float waterMarkFontsSize = 80;
+			float waterMarkFontSize = 80;
 			float waterMarkXPosition = 300;
 			float waterMarkYPosition = 400;
-			float waterMarkAngel = 45;
+			float waterMarkAngle = 45;
 
 			//Write in water mark into pdf file...
 			try
@@ -96,8 +96,8 @@ namespace Reports
 				BaseFont baseFont = BaseFont.CreateFont (BaseFont.HELVETICA, BaseFont.CP1252, true);
 				waterMark.BeginText();
 				waterMark.SetColorFill(BaseColor.LIGHT_GRAY);
-				waterMark.SetFontAndSize(baseFont, waterMarkFontsSize);
-				waterMark.ShowTextAligned(Element.ALIGN_CENTER, waterMarkText, waterMarkXPosition, waterMarkYPosition, waterMarkAngel);
+				waterMark.SetFontAndSize(baseFont, waterMarkFontSize);
+				waterMark.ShowTextAligned(Element.ALIGN_CENTER, waterMarkText, waterMarkXPosition, waterMarkYPosition, waterMarkAngle);
 				waterMark.EndText();
 			}
 			catch(Exception ex)

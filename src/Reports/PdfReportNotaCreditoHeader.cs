@@ -111,12 +111,12 @@ namespace Reports
         }
 
 
-        private PdfPCell getCellBoldSuperTitle(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT, bool includeBorder = false)
+        private PdfPCell getCellBoldSuperTitle(string textCell, int colspan = 1, int horizontalAlignment = PdfPCell.ALIGN_LEFT, bool includeBorder = false)
         {
             standarBoldFont = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 15, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
 
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
-            cell.HorizontalAlignment = horizontalAignment;
+            cell.HorizontalAlignment = horizontalAlignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
             cell.PaddingBottom = 3.0f;
@@ -124,12 +124,12 @@ namespace Reports
             return cell;
         }
 
-        private PdfPCell getCellBoldTitle(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
+        private PdfPCell getCellBoldTitle(string textCell, int colspan = 1, int horizontalAlignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
         {
             standarBoldFont = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 7, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
 
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
-            cell.HorizontalAlignment = horizontalAignment;
+            cell.HorizontalAlignment = horizontalAlignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
             cell.PaddingBottom = 3.0f;
@@ -137,11 +137,11 @@ namespace Reports
             return cell;
         }
 
-        private PdfPCell getCellBoldContent(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
+        private PdfPCell getCellBoldContent(string textCell, int colspan = 1, int horizontalAlignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
         {
             standarBoldFont = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 7, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK);
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
-            cell.HorizontalAlignment = horizontalAignment;
+            cell.HorizontalAlignment = horizontalAlignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
             cell.PaddingBottom = 3.0f;
