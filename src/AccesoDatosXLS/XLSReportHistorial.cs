@@ -29,8 +29,8 @@ namespace Reports
         {
             //Imagen
             xlsWriter.writeImageInCell(img.Source, 1, 1);
-            xlsWriter.changeWidthCell("B1", (float)27.00);
-            xlsWriter.changeWidthCell("C1", (float)37.00);
+            xlsWriter.changeWidthCell("B1", 27f);
+            xlsWriter.changeWidthCell("C1", 37f);
 
             xlsWriter.mergeCells("A2", "F2");
             xlsWriter.mergeCells("A3", "F3");

@@ -10,7 +10,7 @@ using Image = System.Drawing.Image;
 using Model.Entities;
 namespace Reports
 {
-    public partial class XLSWriter
+    public class XLSWriter
     {
         private Application xlApp;
         private Workbook workbook;
@@ -85,13 +85,13 @@ namespace Reports
 
             Image img = Image.FromFile(path);
 
-            float top = (row * (float)15.43) - 13;
+            float top = (row * 15.43f) - 13;
 
             var w = img.Width * 0.7;
             var h = img.Height * 0.7;
 
-           float px = (float)70.00;
-           float py = (float)70.00;
+           float px = 70f;
+           float py = 70f;
         
 
             if (w > px)
@@ -191,19 +191,19 @@ namespace Reports
 
         public string getError()
         {
-            string message1 = "";
+            string message = "";
 
             if (xlApp == null)
             {
-                message1 = "EXCEL could not be started. Check that your office installation and project references are correct.";
+                message = "EXCEL could not be started. Check that your office installation and project references are correct.";
             }
 
             if (worksheet == null)
             {
-                message1 = "Worksheet could not be created. Check that your office installation and project references are correct.";
+                message = "Worksheet could not be created. Check that your office installation and project references are correct.";
             }
 
-            return message1;
+            return message;
         }
     }
 }
